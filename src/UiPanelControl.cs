@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UiPanelControl : MonoBehaviour
+{
+	private CanvasGroup canvasGroup;
+
+	void Start()
+    {
+
+    }
+}
