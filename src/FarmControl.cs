@@ -302,7 +302,8 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
         Debug.Log("onCloudSpeedSuccess8");
         GameObject.Find("TitleView").GetComponent<TitleControl>().onCloudSecondResult(status.cloudSecond);
         Debug.Log("onCloudSpeedSuccess9");
-
+        Debug.Log("onCloudSpeedSuccess10");
+        flyCloudControl = StartCoroutine(showCloudSpeedAnimation());
         Debug.Log("onCloudSpeedSuccess11");
     }
 

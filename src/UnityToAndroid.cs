@@ -257,7 +257,7 @@ public class UnityToAndroid : MonoBehaviour
         }
         else
         {
-            MemoryCString.showAsToast("今日次数已用完，明天再来吧～", null);
+            GameObject.FindGameObjectWithTag("toast").GetComponent<ToastManager>().CreatToast("今日次数已用完，明天再来吧～");
         }
     }
 

@@ -1,0 +1,18 @@
+using UnityEngine;
+using Xunit;
+
+public class ToastTests
+{
+    [Fact]
+    public void ToastShowsItsTextThenFadesAndIsGone()
+    {
+        Scene.Start("{}");
+        Scene.Get<ToastManager>("Toast").CreatToast("你好");
+        Assert.Equal("你好", Scene.Text("Toast/toastItem/text"));
+        Engine.Run(1.5f);
+        var alpha = Scene.Get<UnityEngine.UI.Image>("Toast/toastItem/image").color.a;
+        Assert.InRange(alpha, 0.3f, 0.7f);
+        Engine.Run(0.6f);
+        Assert.Null(GameScene.Find("Toast/toastItem"));
+    }
+}
