@@ -44,9 +44,9 @@ public static class Program
                 break;
             case "on":
                 var toggle = GameScene.Find(words[1]);
-                foreach (var sibling in Engine.All(false).Where(g => g.transform.parent == toggle.transform.parent))
+                foreach (var sibling in toggle.transform.parent.gameObject.GetComponentsInChildren<Toggle>(true))
                 {
-                    sibling.GetComponent<Toggle>().isOn = sibling == toggle;
+                    sibling.isOn = sibling.gameObject == toggle;
                 }
                 break;
             case "wait":

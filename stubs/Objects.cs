@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject original, Dictionary<object, object> map)
         {
-            var copy = new GameObject(original.name) {tag = original.tag};
+            var copy = new GameObject(map.Count == 0 ? original.name + "(Clone)" : original.name) {tag = original.tag};
             copy.SetActive(original.activeSelf);
             copy.transform.localPosition = original.transform.localPosition;
             map[original] = copy;
@@ -150,6 +150,11 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return transform.GetComponentsInTree().Where(c => includeInactive || c.gameObject.activeInHierarchy).OfType<T>().ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T {gameObject = this};
@@ -218,6 +223,11 @@ namespace UnityEngine
         {
             get { return parentTransform; }
             set { SetParent(value); }
+        }
+
+        public int childCount
+        {
+            get { return children.Count; }
         }
 
         public Transform root

@@ -28,3 +28,22 @@ public static class Scene
         return GameScene.Find(name).GetComponent<T>();
     }
 }
+
+/// <summary>Receives the farm's broadcasts, as the land items and panels of the real scene would.</summary>
+public class Recorder : MonoBehaviour
+{
+    public readonly System.Collections.Generic.List<string> got = new System.Collections.Generic.List<string>();
+
+    public static Recorder Under(string name)
+    {
+        var child = new GameObject("recorder");
+        child.transform.SetParent(GameScene.Find(name).transform);
+        return child.AddComponent<Recorder>();
+    }
+
+    void updateLand(LandEntity land) => got.Add("updateLand " + land.id);
+    void updateError() => got.Add("updateError");
+    void showClockTime(int time) => got.Add("showClockTime " + time);
+    void showGetGoods(StatusEntity bean) => got.Add("showGetGoods " + bean.id);
+    void showLandWater(int id) => got.Add("showLandWater " + id);
+}
