@@ -30,8 +30,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
             var copy = Clone(original);
-            copy.transform.SetParent(parent);
-            copy.transform.localPosition = original.transform.localPosition;
+            copy.transform.SetParent(parent, false);
             Engine.Wake(copy);
             return copy;
         }
