@@ -182,7 +182,7 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
     {
         tempWareList = landList;
         isUpdateSuccess = true;
-        Debug.Log("onHomeWareListResult" + landList.Length);
+        Debug.Log("onHomeWareListResult" + landList?.Length);
     }
 
 

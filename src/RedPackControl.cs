@@ -53,7 +53,7 @@ public class RedPackControl : MonoBehaviour, GameListenerHelper.IRedPackListener
             // When any reward is ready, the count replaces the countdown.
             if (redPackNum > 0)//说明现在有图片，显示图片，不要倒计时
             {
-                redPackTimeTv.text = "";
+                setRedPackTime(0);
                 redpackNumImg.SetActive(true);
                 redPackNumTv.text = redPackNum.ToString();
             }

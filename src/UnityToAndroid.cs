@@ -303,9 +303,8 @@ public class UnityToAndroid : MonoBehaviour
     }
 
     /// <summary>
-    /// One cycle: start clip, wait for its length, stop clip, wait 3 s, repeat. Every call
-    /// schedules another playFly, so stopping while a flight is already pending queues an extra
-    /// one.
+    /// One cycle: start clip, wait for its length, stop clip, wait 3 s, repeat. A playFly that is
+    /// still pending is cancelled first, so only one flight is ever scheduled.
     /// </summary>
     public void stopflyBox()
     {
@@ -319,6 +318,7 @@ public class UnityToAndroid : MonoBehaviour
             objAnimator.Play(stopFlyBoxAnimation.name);
         }
         //添加3秒后继续飞过
+        CancelInvoke("playFly");
         Invoke("playFly", 3f);
     }
 

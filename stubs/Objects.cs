@@ -291,6 +291,11 @@ namespace UnityEngine
         {
             Engine.invokes.Add((this, methodName, Engine.now + time));
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
     }
 
     public static class Debug
