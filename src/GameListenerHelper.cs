@@ -69,8 +69,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var homeInfo = JsonUtility.FromJson<GuideEntity>(result);
-                farmListener.onGuideSuccess(homeInfo);
+                var guide = JsonUtility.FromJson<GuideEntity>(result);
+                farmListener.onGuideSuccess(guide);
             }
             else
             {
@@ -120,8 +120,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var ownGoods = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                farmListener.onUnLockLandSuccess(ownGoods);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                farmListener.onUnLockLandSuccess(status);
             }
             else
             {
@@ -136,8 +136,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var ownGoods = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                farmListener.onUseAcceleratorSuccess(ownGoods);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                farmListener.onUseAcceleratorSuccess(status);
             }
             else
             {
@@ -152,8 +152,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var ownGoods = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                farmListener.onBuySeedResult(ownGoods);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                farmListener.onBuySeedResult(status);
             }
             else
             {
@@ -196,8 +196,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var ownGoods = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                orderListener.onOrderReceiveResult(ownGoods);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                orderListener.onOrderReceiveResult(status);
             }
             else
             {
@@ -212,8 +212,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var exhibition = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                farmListener.onVideoSeedResult(exhibition);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                farmListener.onVideoSeedResult(status);
             }
             else
             {
@@ -228,8 +228,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var exhibition = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
-                farmListener.onVideoAcceleratorsResult(exhibition);
+                var status = JsonMapper.ToObject<StatusEntity>(new JsonReader(result));
+                farmListener.onVideoAcceleratorsResult(status);
             }
             else
             {
@@ -262,8 +262,8 @@ public class GameListenerHelper
         {
             if (isSuccess)
             {
-                var homeInfo = JsonUtility.FromJson<GuideEntity>(result);
-                dialogListener.onGetCheckCloudListResult(homeInfo);
+                var checkCloud = JsonUtility.FromJson<GuideEntity>(result);
+                dialogListener.onGetCheckCloudListResult(checkCloud);
             }
             else
             {
