@@ -133,26 +133,26 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
                 {
                     if (wareList[i] == null)
                     {
-                        var item1 = Instantiate(wareItem, new Vector2(0f, 0f), Quaternion.identity);
-                        item1.transform.SetParent(wareGrid.transform);
-                        item1.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
+                        var item = Instantiate(wareItem, new Vector2(0f, 0f), Quaternion.identity);
+                        item.transform.SetParent(wareGrid.transform);
+                        item.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
 
                         switch (clickType)
                         {
                             case 1:
-                                item1.GetComponent<WareItem>().setFruitType(landList[i].id);
+                                item.GetComponent<WareItem>().setFruitType(landList[i].id);
                                 break;
                             case 2:
-                                item1.GetComponent<WareItem>().setSeedType(landList[i].id);
+                                item.GetComponent<WareItem>().setSeedType(landList[i].id);
 
                                 break;
                             case 3:
-                                item1.GetComponent<WareItem>().setJsjType(landList[i].id);
+                                item.GetComponent<WareItem>().setJsjType(landList[i].id);
                                 break;
                         }
 
-                        item1.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
-                        wareList[i] = item1;
+                        item.GetComponent<WareItem>().setWareNum(landList[i].ownNum);
+                        wareList[i] = item;
                     }
                     else
                     {
