@@ -22,8 +22,8 @@ public class RedPackControl : MonoBehaviour, GameListenerHelper.IRedPackListener
     /// the result arrives. Each new request overwrites it.
     /// </summary>
     private int clickType = 1;
-    private int coinTime;
-    Coroutine fruitTimeControl;
+    private int redPackTime;
+    Coroutine redPackTimeControl;
     public LandEntity[] getRedPackItem
     {
         get { return redPack; }
@@ -184,9 +184,9 @@ public class RedPackControl : MonoBehaviour, GameListenerHelper.IRedPackListener
     /// </summary>
     private void setRedPackTime(int second)
     {
-        if (fruitTimeControl != null)
+        if (redPackTimeControl != null)
         {
-            StopCoroutine(fruitTimeControl);
+            StopCoroutine(redPackTimeControl);
         }
         if (second <= 0)
         {
@@ -194,31 +194,31 @@ public class RedPackControl : MonoBehaviour, GameListenerHelper.IRedPackListener
             return;
         }
         redPackTimeTv.text = UnityUtil.getCountdown(second);
-        fruitTimeControl = StartCoroutine(fruitCountDown(second));
+        redPackTimeControl = StartCoroutine(redPackCountDown(second));
     }
 
-    IEnumerator fruitCountDown(int second)
+    IEnumerator redPackCountDown(int second)
     {
-        this.coinTime = second;
-        while (coinTime >= 0)
+        this.redPackTime = second;
+        while (redPackTime >= 0)
         {
             yield return new WaitForSecondsRealtime(1);
             // At zero the label is cleared and a data-only refresh is requested, which sets up the
             // next countdown through Update.
-            if (coinTime <= 0)
+            if (redPackTime <= 0)
             {
                 redPackTimeTv.text = "";
-                StopCoroutine(fruitTimeControl);
-                if (fruitTimeControl != null)
+                StopCoroutine(redPackTimeControl);
+                if (redPackTimeControl != null)
                 {
-                    fruitTimeControl = null;
+                    redPackTimeControl = null;
                 }
                 redPackListDataUpdate();
             }
             else
             {
-                coinTime--;
-                redPackTimeTv.text = UnityUtil.getCountdown(coinTime);
+                redPackTime--;
+                redPackTimeTv.text = UnityUtil.getCountdown(redPackTime);
             }
         }
     }

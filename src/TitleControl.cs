@@ -55,7 +55,7 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     private string coinValue;
     private string subClockValue;
     private bool isLoadSuccess;
-    private int coinTime;
+    private int cloudSpeedTime;
     private HomeInfoEntity tempHomeInfo;
     private Coroutine timeControl;
     void Awake()
@@ -168,16 +168,16 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
             GameObject.Find("dialog").GetComponent<DialogControl>().CloudSpeedNum = home.cloudNum;//把剩余的加速时间传给弹窗
 
 
-            // Stops the previous countdown before a new one starts, so coinTime is never
+            // Stops the previous countdown before a new one starts, so cloudSpeedTime is never
             // decremented twice a second.
             if (timeControl != null)
             {
                 StopCoroutine(timeControl);
             }
-            this.coinTime = home.cloudSecond;
+            this.cloudSpeedTime = home.cloudSecond;
             if (home.cloudSecond > 0)
             {
-                this.cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+                this.cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudSpeedTime);
                 this.timeBg.gameObject.SetActive(true);
                 timeControl = StartCoroutine(timeConteller());//开始倒数
             }
@@ -219,11 +219,11 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     {
         get
         {
-            return coinTime;
+            return cloudSpeedTime;
         }
         set
         {
-            coinTime = value;
+            cloudSpeedTime = value;
         }
     }
 
@@ -232,19 +232,19 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     /// </summary>
     IEnumerator timeConteller()
     {
-        while (coinTime >= 0)
+        while (cloudSpeedTime >= 0)
         {
             yield return new WaitForSecondsRealtime(1);
-            if (coinTime <= 0)
+            if (cloudSpeedTime <= 0)
             {
                 this.timeBg.gameObject.SetActive(false);
                 StopCoroutine(timeControl);
             }
             else
             {
-                coinTime--;
+                cloudSpeedTime--;
             }
-            this.cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+            this.cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudSpeedTime);
         }
     }
 
