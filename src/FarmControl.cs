@@ -457,11 +457,11 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener
     }
 
 
-    void OnApplicationPause(bool focus)
+    void OnApplicationPause(bool pauseStatus)
     {
-        isBackGround = focus;
+        isBackGround = pauseStatus;
 
-        if (focus)
+        if (pauseStatus)
         {
             Debug.Log("进入后台");
         }
