@@ -58,16 +58,16 @@ public static class GameScene
         Field<Animator>(canvas, "fly_box");
 
         var dialog = Field<DialogControl>(canvas, "dialog");
-        dialog.cloudSpeedDialog = Dialog(dialog, "cloudSpeedDialog");
+        dialog.cloudSpeedDialog = Hidden(dialog.gameObject, "cloudSpeedDialog");
         dialog.cloudSpeedNumTv = Field<Text>(dialog.cloudSpeedDialog, "cloudSpeedNumTv");
-        dialog.useSpeedWaterDialog = Dialog(dialog, "useSpeedWaterDialog");
-        dialog.seedNotEnoughDialog = Dialog(dialog, "seedNotEnoughDialog");
+        dialog.useSpeedWaterDialog = Hidden(dialog.gameObject, "useSpeedWaterDialog");
+        dialog.seedNotEnoughDialog = Hidden(dialog.gameObject, "seedNotEnoughDialog");
         dialog.seedCoinTv = Field<Text>(dialog.seedNotEnoughDialog, "seedCoinTv");
-        dialog.getJiasuDialog = Dialog(dialog, "getJiasuDialog");
+        dialog.getJiasuDialog = Hidden(dialog.gameObject, "getJiasuDialog");
         dialog.jiasuAwardTv = Field<Text>(dialog.getJiasuDialog, "jiasuAwardTv");
-        dialog.coinNotEnoughDialog = Dialog(dialog, "coinNotEnoughDialog");
-        dialog.getBoxDialog = Dialog(dialog, "getBoxDialog");
-        dialog.jieSuoDiKuaiDialog = Dialog(dialog, "jieSuoDiKuaiDialog");
+        dialog.coinNotEnoughDialog = Hidden(dialog.gameObject, "coinNotEnoughDialog");
+        dialog.getBoxDialog = Hidden(dialog.gameObject, "getBoxDialog");
+        dialog.jieSuoDiKuaiDialog = Hidden(dialog.gameObject, "jieSuoDiKuaiDialog");
         dialog.jieSuoSeed = seedIcon(dialog.jieSuoDiKuaiDialog, "jieSuoSeed");
 
         var music = Field<MusicPlayerControl>(canvas, "Music_Background");
@@ -81,10 +81,8 @@ public static class GameScene
         farm.guideHandImg = Child(farm.gameObject, "guideHandImg");
         farm.guideHandBgImg = Child(farm.gameObject, "guideHandBgImg");
         farm.yindaotext = Field<Text>(farm.gameObject, "yindaotext");
-        farm.redPackListObj = Child(farm.gameObject, "redPackListObj");
-        farm.redPackListObj.SetActive(false);
-        farm.ruoyindao = Child(farm.gameObject, "ruoyindao");
-        farm.ruoyindao.SetActive(false);
+        farm.redPackListObj = Hidden(farm.gameObject, "redPackListObj");
+        farm.ruoyindao = Hidden(farm.gameObject, "ruoyindao");
 
         var toast = Field<ToastManager>(canvas, "Toast");
         toast.gameObject.tag = "toast";
@@ -94,8 +92,7 @@ public static class GameScene
         toast.toastItem = toastHandler.gameObject;
 
         var redPack = Field<RedPackControl>(canvas, "RedPack");
-        redPack.redpackListObj = Child(redPack.gameObject, "redpackListObj");
-        redPack.redpackListObj.SetActive(false);
+        redPack.redpackListObj = Hidden(redPack.gameObject, "redpackListObj");
         redPack.redpackNumImg = Child(redPack.gameObject, "redpackNumImg");
         redPack.redPackNumTv = Field<Text>(redPack.redpackNumImg, "redPackNumTv");
         redPack.redPackTimeTv = Field<Text>(redPack.gameObject, "redPackTimeTv");
@@ -135,9 +132,9 @@ public static class GameScene
         return Child(parent, name).AddComponent<T>();
     }
 
-    static GameObject Dialog(DialogControl dialog, string name)
+    static GameObject Hidden(GameObject parent, string name)
     {
-        var child = Child(dialog.gameObject, name);
+        var child = Child(parent, name);
         child.SetActive(false);
         return child;
     }
