@@ -127,7 +127,7 @@ public static class GameScene
         return child;
     }
 
-    static T Field<T>(GameObject parent, string name) where T : Component, new()
+    public static T Field<T>(GameObject parent, string name) where T : Component, new()
     {
         return Child(parent, name).AddComponent<T>();
     }

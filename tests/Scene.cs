@@ -36,9 +36,7 @@ public class Recorder : MonoBehaviour
 
     public static Recorder Under(string name)
     {
-        var child = new GameObject("recorder");
-        child.transform.SetParent(GameScene.Find(name).transform);
-        return child.AddComponent<Recorder>();
+        return GameScene.Field<Recorder>(GameScene.Find(name), "recorder");
     }
 
     void updateLand(LandEntity land) => got.Add("updateLand " + land.id);
